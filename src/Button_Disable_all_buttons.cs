@@ -2,8 +2,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Holds references to the four placement buttons, but disable_all_buttons does nothing, so callers
-/// get no effect from it.
+/// Holds references to the four placement buttons and switches them all off.
 /// </summary>
 public class Button_Disable_all_buttons : MonoBehaviour {
 
@@ -14,7 +13,10 @@ public class Button_Disable_all_buttons : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-		
+        button_mine = FindObjectOfType<Button_mine>();
+        button_block = FindObjectOfType<Button_fence>();
+        button_jumppad = FindObjectOfType<Button_jumppad>();
+        button_forcefield = FindObjectOfType<Button_forcefield>();
 	}
 	
 	// Update is called once per frame
@@ -26,5 +28,10 @@ public class Button_Disable_all_buttons : MonoBehaviour {
     /// Callers such as Button_kill_all rely on this to clear other tools before arming their own.
     /// </summary>
     public void disable_all_buttons() {
+        // Each button's button_active follows its Toggle.
+        button_mine.GetComponent<UnityEngine.UI.Toggle>().isOn = false;
+        button_block.GetComponent<UnityEngine.UI.Toggle>().isOn = false;
+        button_jumppad.GetComponent<UnityEngine.UI.Toggle>().isOn = false;
+        button_forcefield.GetComponent<UnityEngine.UI.Toggle>().isOn = false;
     }
 }

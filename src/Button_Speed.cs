@@ -3,11 +3,12 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Speed toggle; the object named "BuNormalSpeed" is the default and is switched back on during a
-/// restart, all others off.
+/// restart, all others off. While its toggle is on, the game runs at its speed.
 /// </summary>
 public class Button_Speed : MonoBehaviour {
 	
 	public bool button_active;
+	public float speed;
 	
 	public GameObject sprite_off;
 	public GameObject sprite_on;
@@ -34,6 +35,8 @@ public class Button_Speed : MonoBehaviour {
 				this.gameObject.GetComponent<Toggle>().isOn = false;
 			}
 		}
+
+		if (button_active == true){ Time.timeScale = speed; }
 		
 		if (button_active == true){	gameObject.GetComponent<Image>().sprite = sprite_on.GetComponent<SpriteRenderer>().sprite;}
 		else { gameObject.GetComponent<Image>().sprite = sprite_off.GetComponent<SpriteRenderer>().sprite; }

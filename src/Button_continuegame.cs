@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Reads the pause state every frame from "MainGameText"; the release branch does nothing yet when
-/// this button is hit while paused.
+/// Reads the pause state every frame from "MainGameObj"; a release on this button while paused
+/// continues the game.
 /// </summary>
 public class Button_continuegame : MonoBehaviour {
 
@@ -17,7 +17,7 @@ public class Button_continuegame : MonoBehaviour {
 
 	void Update () {
 
-		MainGamePaused = GameObject.Find ("MainGameText").GetComponent<Misc_MainGameText> ().isGamePaused();
+		MainGamePaused = GameObject.Find ("MainGameObj").GetComponent<Misc_MainGameText> ().isGamePaused();
 
 		if ( Input.GetMouseButtonDown(0) )
 		{		
@@ -39,6 +39,7 @@ public class Button_continuegame : MonoBehaviour {
 			}
 			if( phase == "ended" ){
 				if(hit.name == this.gameObject.name && MainGamePaused == true){
+					GameObject.Find ("MainGameObj").GetComponent<Misc_MainGameText> ().UnpauseGame ();
 				}
 			}
 		}

@@ -16,15 +16,16 @@ public class Button_forcefield : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        // Mirrors the toggle state, but the mouse handlers below never call CheckTouch, so this
-        // tool places nothing from taps.
+        // Mirrors the toggle state every frame.
         button_active = gameObject.GetComponent<UnityEngine.UI.Toggle>().isOn;
         if (Input.GetMouseButtonDown(0))
         {
+            CheckTouch(Input.mousePosition, "began");
 
         }
         if (Input.GetMouseButtonUp(0))
         {
+           CheckTouch(Input.mousePosition, "ended");
         }
     }
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Advertisements;
 
 public class ShowAd : MonoBehaviour {
 
@@ -13,9 +14,13 @@ public class ShowAd : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Called from elsewhere but does nothing.
+    /// Shows the ad that is loaded, when one is ready.
     /// </summary>
     public void ShowLoadedAd()
     {
+        if (Advertisement.IsReady())
+        {
+            Advertisement.Show();
+        }
     }
 }
