@@ -12,7 +12,7 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
     /// <summary>The way through a mission: a mine opens the wall, a jump pad carries the zombies over the pit.</summary>
-    protected static readonly string[] Route = { "wait 6", "toggle BuMine", "click -13 3", "toggle BuJumppad", "click -4 3" };
+    protected static readonly string[] Route = { "wait 1.1", "toggle BuMine", "click -13 3", "toggle BuJumppad", "click -4 3" };
 
     readonly StringWriter errors = new StringWriter();
     readonly TextWriter standardOut = Console.Out, standardError = Console.Error;

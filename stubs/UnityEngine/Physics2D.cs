@@ -120,7 +120,7 @@ namespace UnityEngine
         }
 
         /// <summary>Gravity and forces, a move by velocity, solid overlaps pushed out along the smaller
-        /// overlap, then the Enter and Stay messages to the scripts of both objects.</summary>
+        /// overlap, then the Enter and Stay messages to the scripts of both objects, Enter first.</summary>
         internal static void Step(float dt)
         {
             List<Collider2D> colliders = Active().ToList();
@@ -156,6 +156,8 @@ namespace UnityEngine
                         float push = a.min.y + a.max.y < b.min.y + b.max.y ? -dy : dy;
                         body.transform.position += new Vector3(0f, push, 0f);
                         if (body.velocity.y * push < 0f) body.velocity.y = 0f;
+                        // What rests on something stops sliding.
+                        if (push > 0f) body.velocity.x = 0f;
                     }
                 }
 

@@ -56,9 +56,11 @@ namespace UnityEngine
             for (int i = (int)Math.Round(seconds / FrameTime); i > 0; i--) RunFrame();
         }
 
-        /// <summary>Every object of the scene goes, as a scene load does.</summary>
+        /// <summary>Every object of the scene goes, as a scene load does; the clock starts again, so
+        /// that a scene plays the same whatever came before it.</summary>
         public static void Clear()
         {
+            now = fixedTime = 0;
             foreach (GameObject go in objects) go.destroyed = true;
             objects.Clear();
             invokes.Clear();
