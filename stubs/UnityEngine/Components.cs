@@ -177,13 +177,3 @@ namespace UnityEngine.UI
         }
     }
 }
-
-namespace UnityEngine.Advertisements
-{
-    /// <summary>Plain stand-in for Unity's ad service: an ad is always ready, and showing it is logged.</summary>
-    public static class Advertisement
-    {
-        public static bool IsReady() => true;
-        public static void Show() => Debug.Log("Advertisement shown");
-    }
-}

@@ -18,7 +18,6 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t = 0f)
         {
             if (obj is GameObject go) PlayerLoop.Destroy(go, t);
-            else if (obj is Component c) c.gameObject.components.Remove(c);
         }
 
         /// <summary>A deep copy named name + "(Clone)", a root at position; fields that point inside
@@ -148,7 +147,6 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) => PlayerLoop.Schedule(this, methodName, time, -1f);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => PlayerLoop.Schedule(this, methodName, time, repeatRate);
-        public void CancelInvoke() => PlayerLoop.invokes.RemoveAll(c => c.target == this);
         public void CancelInvoke(string methodName) => PlayerLoop.invokes.RemoveAll(c => c.target == this && c.method == methodName);
 
         /// <summary>As Unity copies a script: its public fields; the rest start as new.</summary>

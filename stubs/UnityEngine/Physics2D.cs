@@ -70,7 +70,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
         public GameObject gameObject => collider.gameObject;
     }
 
@@ -91,7 +90,7 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public const float Gravity = -9.81f;
+        const float Gravity = -9.81f;
 
         static readonly HashSet<(Collider2D, Collider2D)> ignored = new HashSet<(Collider2D, Collider2D)>();
         static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
@@ -189,7 +188,7 @@ namespace UnityEngine
         static void Deliver(Collider2D self, Collider2D other, string message, bool trigger)
         {
             if (ignored.Contains(Pair(self, other)) || PlayerLoop.Gone(self.gameObject)) return;
-            object argument = trigger ? (object)other : new Collision2D { collider = other, otherCollider = self };
+            object argument = trigger ? (object)other : new Collision2D { collider = other };
             foreach (MonoBehaviour behaviour in self.gameObject.components.OfType<MonoBehaviour>().ToList())
                 if (behaviour.enabled) PlayerLoop.Send(behaviour, message, argument);
         }

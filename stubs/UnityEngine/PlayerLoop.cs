@@ -10,7 +10,7 @@ namespace UnityEngine
     /// scaled time, Update, due Invoke calls, then the frame's destroyed objects go.</summary>
     public static class PlayerLoop
     {
-        public const float FrameTime = 0.02f;
+        const float FrameTime = 0.02f;
 
         internal class Call
         {
@@ -58,7 +58,7 @@ namespace UnityEngine
 
         /// <summary>Every object of the scene goes, as a scene load does; the clock starts again, so
         /// that a scene plays the same whatever came before it.</summary>
-        public static void Clear()
+        internal static void Clear()
         {
             now = fixedTime = 0;
             foreach (GameObject go in objects) go.destroyed = true;
