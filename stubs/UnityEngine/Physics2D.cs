@@ -12,7 +12,7 @@ namespace UnityEngine
         public Vector2 velocity;
         public float mass = 1f;
         public float gravityScale = 1f;
-        public float angularVelocity;
+        internal float angularVelocity;
         internal Vector2 force;
 
         public void AddForce(Vector2 f, ForceMode2D mode = ForceMode2D.Force)
@@ -31,7 +31,7 @@ namespace UnityEngine
 
         internal abstract Vector2 Size { get; }
 
-        public Rigidbody2D attachedRigidbody
+        internal Rigidbody2D attachedRigidbody
         {
             get
             {
