@@ -25,7 +25,15 @@ public static class Program
         SceneManager.sceneBuilder = Scenes.Build;
         Application.quitting -= Quit;
         Application.quitting += Quit;
-        SceneManager.LoadScene("main_menu");
+        Load("main_menu");
+    }
+
+    /// <summary>Loads a scene and runs its first frame: as in the engine, no input reaches a scene
+    /// before its Start calls have run.</summary>
+    static void Load(string scene)
+    {
+        SceneManager.LoadScene(scene);
+        PlayerLoop.RunFrame();
     }
 
     static void Quit()
@@ -37,17 +45,30 @@ public static class Program
     static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
     static string Format(float value) => value.ToString("0.###", CultureInfo.InvariantCulture);
 
-    /// <summary>Runs one command line; blank lines and text from # on are skipped.</summary>
+    /// <summary>Runs one command line; blank lines and text from # on are skipped, and a line whose
+    /// numbers are missing or do not parse is reported and skipped.</summary>
     public static void Execute(string line)
     {
         string[] words = line.Split('#')[0].Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return;
+        try
+        {
+            Execute(words);
+        }
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+        {
+            Console.WriteLine("numbers missing or wrong: " + string.Join(" ", words));
+        }
+    }
+
+    static void Execute(string[] words)
+    {
         string rest = string.Join(" ", words.Skip(1));
         string allButLast = string.Join(" ", words.Skip(1).Take(words.Length - 2));
         switch (words[0])
         {
             case "load":
-                SceneManager.LoadScene(rest);
+                Load(rest);
                 break;
             case "wait":
                 PlayerLoop.Run(Number(rest));
@@ -68,14 +89,13 @@ public static class Program
                 Input.touches = new Touch[0];
                 break;
             case "toggle":
-                Toggle toggle = GameObject.Find(rest).GetComponent<Toggle>();
-                toggle.isOn = !toggle.isOn;
+                if (GameObject.Find(rest)?.GetComponent<Toggle>() is Toggle toggle) toggle.isOn = !toggle.isOn;
                 Send(rest, "PlayClick");
                 break;
             case "slider":
-                GameObject.Find(allButLast).GetComponent<Slider>().value = Number(words[words.Length - 1]);
-                Send(allButLast, "ChangeSoundVolume");
-                Send(allButLast, "ChangeMusicVolume");
+                float value = Number(words[words.Length - 1]);
+                if (GameObject.Find(allButLast)?.GetComponent<Slider>() is Slider slider) slider.value = value;
+                Send(allButLast, "ChangeSoundVolume", "ChangeMusicVolume");
                 break;
             case "call":
                 Send(allButLast, words[words.Length - 1]);
@@ -98,8 +118,8 @@ public static class Program
         }
     }
 
-    /// <summary>Calls a public method of the scripts on an active object, as a UI event does.</summary>
-    static void Send(string name, string method)
+    /// <summary>Calls public methods of the scripts on an active object, as a UI event does.</summary>
+    static void Send(string name, params string[] methods)
     {
         GameObject target = GameObject.Find(name);
         if (target == null)
@@ -107,8 +127,9 @@ public static class Program
             Console.WriteLine("not found: " + name);
             return;
         }
-        foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour>())
-            if (behaviour.GetType().GetMethod(method) != null) PlayerLoop.Send(behaviour, method);
+        foreach (string method in methods)
+            foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour>())
+                if (behaviour.GetType().GetMethod(method) != null) PlayerLoop.Send(behaviour, method);
     }
 
     static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
@@ -122,6 +143,7 @@ public static class Program
             if (go.GetComponent<Text>() is Text text) Console.WriteLine(path + ": " + text.text);
             if (go.GetComponent<Toggle>() is Toggle toggle) Console.WriteLine(path + ": " + (toggle.isOn ? "on" : "off"));
             Color? color = go.GetComponent<Image>()?.color ?? (go.tag == "Buttons" ? go.GetComponent<SpriteRenderer>()?.color : null);
+            if (go.GetComponent<AudioSource>() is AudioSource audio) Console.WriteLine(path + ": volume " + Format(audio.volume));
             if (color is Color c && (c.r != 1f || c.g != 1f || c.b != 1f))
                 Console.WriteLine(path + ": color " + Format(c.r) + "," + Format(c.g) + "," + Format(c.b));
         }

@@ -167,6 +167,8 @@ public static class Scenes
         Label("Title", main.gameovercanvas, "GAME OVER");
         main.playerwincanvas = Inactive(Obj("PlayerWin", 0f, 0f));
         Label("Title", main.playerwincanvas, "YOU WIN!");
+        foreach (GameObject screen in new[] { main.gameovercanvas, main.playerwincanvas })
+            Obj("Menu", 0f, 0f, screen).AddComponent<MainMenu_LoadLevel>().Leveltoload = "main_menu";
         GameObject.Find("Audio Source").AddComponent<Misc_SetVolumeForThisObj>();
         foreach (string count in new[] { "ZombieAliveText", "ZombieDeadText", "ZombieSavedText" })
             Label(count, hud);
@@ -198,12 +200,6 @@ public static class Scenes
         human.target_1.AddComponent<Human_Gib>();
         Gun(prefabs);
         Box(Obj("Church", 44f, 2f, null, "Finish", 5f), 2f, 4f, true);
-        var barrel = Box(Look(Obj("Barrel", 48f, 0.5f, null, "Obstacle"), "barrel"), 1f, 1f).AddComponent<Tool_Barrel>();
-        barrel.barrel_1 = Look(Obj("barrel_1", 0f, 0f, prefabs), "barrel_1");
-        barrel.barrel_2 = Look(Obj("barrel_2", 0f, 0f, prefabs), "barrel_2");
-        barrel.barrel_3 = Look(Obj("barrel_3", 0f, 0f, prefabs), "barrel_3");
-        barrel.barrel_front = Look(Obj("barrel_front", 0f, 0f, prefabs), "barrel_front");
-        barrel.barrel_darker = Look(Obj("barrel_darker", 0f, 0f, prefabs), "barrel_darker");
         Clouds(false);
         var cameraControl = GameObject.Find("Main Camera").AddComponent<misc_CameraControll>();
         cameraControl.map_bounderies_start = Obj("MapStart", -20f, 0f);
@@ -222,7 +218,13 @@ public static class Scenes
         Box(Obj("FenceFingerArea", 0f, 0f, fence), 1f, 2f, true);
         var jumppad = Pad<Tool_Jumppad>(prefabs, "Jumppad", "Jumppad");
         var forcefieldpad = Pad<Tool_ForceFieldPad>(prefabs, "ForceFieldPad", "Untagged");
-        foreach (var (name, target) in new[] { ("BuMine", mine), ("BuFence", fence), ("BuJumppad", jumppad), ("BuForcefieldpad", forcefieldpad) })
+        var barrel = Body(Box(Look(Obj("Barrel", 0f, 0f, prefabs, "Obstacle"), "barrel"), 1f, 1f)).AddComponent<Tool_Barrel>();
+        barrel.barrel_1 = Look(Obj("barrel_1", 0f, 0f, prefabs), "barrel_1");
+        barrel.barrel_2 = Look(Obj("barrel_2", 0f, 0f, prefabs), "barrel_2");
+        barrel.barrel_3 = Look(Obj("barrel_3", 0f, 0f, prefabs), "barrel_3");
+        barrel.barrel_front = Look(Obj("barrel_front", 0f, 0f, prefabs), "barrel_front");
+        barrel.barrel_darker = Look(Obj("barrel_darker", 0f, 0f, prefabs), "barrel_darker");
+        foreach (var (name, target) in new[] { ("BuMine", mine), ("BuFence", fence), ("BuJumppad", jumppad), ("BuForcefieldpad", forcefieldpad), ("BuBarrel", barrel.gameObject) })
         {
             var button = Tool(name, tools, toolGroup).AddComponent<Button_SpawnTool>();
             button.target = target;

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -11,7 +12,7 @@ public class MenuTests : GameTest
     {
         PlayerPrefs.SetInt("game_volume", 7);
         PlayerPrefs.SetInt("game_music_volume", 3);
-        string output = Run("wait 0.1", "find UnlockMaps", "prefs");
+        string output = Run("load main_menu", "find UnlockMaps", "prefs");
         Assert.Equal(0.7f, Get<AudioSource>("Audio Source").volume, 3);
         Assert.Equal(0.7f, Get<AudioSource>("AmbianceSound").volume, 3);
         Assert.Equal(0.3f, Get<AudioSource>("MusicEmitter").volume, 3);
@@ -23,6 +24,7 @@ public class MenuTests : GameTest
     public void MenuSwitchesClearPrefsAndUnlockMissions()
     {
         PlayerPrefs.SetInt("mission_000_score", 9);
+        SceneManager.LoadScene("main_menu");
         var menu = Get<MainMenu_MainObj>("MainMenuObj");
         menu.clear_prefs = menu.unlock_map_2 = menu.unlock_map_3 = true;
         string output = Run("wait 0.02", "prefs");
@@ -32,22 +34,21 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void AnUnlockedMissionLoads()
+    public void AnUnlockedMissionLoadsFromTheFirstCommand()
     {
-        Assert.Contains("MainGameObj: 1", Run("wait 0.1", "call Mission_000_tutorial LoadLevel", "find MainGameObj"));
+        Assert.Contains("HUD/PlayerTools/BuFence/number: 2x", Run("call Mission_000_tutorial LoadLevel", "wait 6", "toggle BuFence", "click -26 3", "show"));
     }
 
     [Fact]
     public void VolumeSlidersAreSavedAppliedAndRestored()
     {
-        Run("wait 0.1", "slider SoundVolume 7", "slider MusicVolume 4");
-        Assert.Equal(0.7f, Get<AudioSource>("AmbianceSound").volume, 3);
-        Assert.Equal(0.4f, Get<AudioSource>("MusicEmitter").volume, 3);
-        Run("load main_menu", "wait 0.1");
+        string output = Run("slider SoundVolume 7", "slider MusicVolume 4", "show");
+        Assert.Contains("AmbianceSound: volume 0.7", output);
+        Assert.Contains("MusicEmitter: volume 0.4", output);
+        Run("load main_menu");
         Assert.Equal(7f, Get<Slider>("SoundVolume").value);
         Assert.Equal(4f, Get<Slider>("MusicVolume").value);
-        Run("load Mission_001_graveyard_trouble", "wait 0.1");
-        Assert.Equal(0.7f, Get<AudioSource>("Audio Source").volume, 3);
+        Assert.Contains("Audio Source: volume 0.7", Run("load Mission_001_graveyard_trouble", "show"));
     }
 
     [Fact]
@@ -72,7 +73,7 @@ public class MenuTests : GameTest
         PlayerPrefs.SetInt("mission_001_score", -1);
         PlayerPrefs.SetInt("mission_001_unlocked", 1);
         PlayerPrefs.SetInt("mission_002_score", 4);
-        string output = Run("wait 0.1", "show");
+        string output = Run("load main_menu", "show");
         Assert.Contains("Mission_000_tutorial: color 0,1,0", output);
         Assert.Contains("Mission_000_tutorial/BestScore: Best Score: 8", output);
         Assert.Contains("Mission_000_tutorial/BestTime: Best Time: 00:01:47", output);
@@ -84,7 +85,7 @@ public class MenuTests : GameTest
     [Fact]
     public void CreditsRollUpAndGoBack()
     {
-        Assert.Contains("Credits: 1 at 0.00,55.00", Run("wait 1", "find Credits"));
+        Assert.Contains("Credits: 1 at 0.00,56.50", Run("wait 1", "find Credits"));
         Assert.Contains("Credits: 1 at 0.00,-20.00", Run("call Credits ResetText", "find Credits"));
     }
 

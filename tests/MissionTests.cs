@@ -50,14 +50,17 @@ public class MissionTests : GameTest
         Assert.Contains("mission_000_score = 9", output);
         Assert.Contains("mission_000_seconds = 4", output);
         Assert.Contains("mission_001_unlocked = 1", output);
+        Assert.Contains("MainMenuObj: 1", Run("call Menu LoadLevel", "find MainMenuObj"));
     }
 
     [Fact]
     public void AllZombiesDeadAndNoneSavedIsGameOver()
     {
-        string output = Run("load Mission_002_pit_hell", "wait 45", "show");
+        Assert.Contains("not found: Menu", Run("load Mission_002_pit_hell", "call Menu LoadLevel"));
+        string output = Run("wait 45", "show");
         Assert.Contains("GameOver/Title: GAME OVER", output);
         Assert.DoesNotContain("HUD/", output);
+        Assert.Contains("MainMenuObj: 1", Run("call Menu LoadLevel", "find MainMenuObj"));
     }
 
     [Fact]
@@ -246,13 +249,17 @@ public class MissionTests : GameTest
     }
 
     [Fact]
-    public void BarrelsTakeOneOfFiveLooksAndGoOnRestart()
+    public void APlacedBarrelTakesOneOfFiveLooksTurnsZombiesHidesInABlastAndGoesOnRestart()
     {
-        Run("load Mission_001_graveyard_trouble");
-        SpriteRenderer barrel = Get<SpriteRenderer>("Barrel");
-        Run("wait 0.1");
+        Run("load Mission_001_graveyard_trouble", "wait 1.1", "toggle BuBarrel", "click -25 3");
+        SpriteRenderer barrel = Get<SpriteRenderer>("Barrel(Clone)");
         Assert.Contains(barrel.sprite.name, new[] { "barrel_1", "barrel_2", "barrel_3", "barrel_front", "barrel_darker" });
-        Assert.Contains("Barrel: 0", Run("find Barrel"));
+        Assert.Contains("HUD/ZombieDeadText: 0", Run("wait 18", "show"));
+        Run("toggle BuMine", "click -24 3", "wait 10");
+        Assert.False(barrel.enabled);
+        string output = Run("call MainGameObj RestartGame", "wait 1.1", "find Barrel(Clone)", "show");
+        Assert.Contains("Barrel(Clone): 0", output);
+        Assert.Contains("HUD/PlayerTools/BuBarrel/number: 3x", output);
     }
 
     [Fact]

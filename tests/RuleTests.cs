@@ -17,6 +17,13 @@ public class RuleTests : GameTest
         Assert.Contains("MainMenuObj: 1", Run("find MainMenuObj"));
     }
 
+    [Fact]
+    public void MistypedCommandsAreReportedAndTheNextLineRuns()
+    {
+        string output = Run("toggle Nothing", "slider Nothing 3", "wait x", "click 1", "find MainMenuObj");
+        Assert.Equal("not found: Nothing\nnot found: Nothing\nnumbers missing or wrong: wait x\nnumbers missing or wrong: click 1\nMainMenuObj: 1 at 0.00,0.00\n", output);
+    }
+
     static void Win(int score)
     {
         var scores = GameObject.Find("Score").GetComponent<Misc_Score>();
@@ -52,7 +59,7 @@ public class RuleTests : GameTest
         Run("load " + mission, "wait 1.1");
         Win(1);
         string prefs = Run("wait 0.1", "prefs");
-        Assert.Equal(unlocked, string.Join("", prefs.Split('\n').Where(l => l.EndsWith("_unlocked = 1"))));
+        Assert.Equal(unlocked, string.Join("", prefs.Split('\n').Where(l => l.EndsWith("_unlocked = 1") && !l.StartsWith("mission_000"))));
     }
 
     [Theory]
