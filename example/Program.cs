@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    static bool quit;
+    static bool quit, loaded;
 
     public static void Main()
     {
@@ -22,18 +22,14 @@ public static class Program
     public static void Start()
     {
         quit = false;
-        SceneManager.sceneBuilder = Scenes.Build;
+        SceneManager.sceneBuilder = scene =>
+        {
+            Scenes.Build(scene);
+            loaded = true;
+        };
         Application.quitting -= Quit;
         Application.quitting += Quit;
-        Load("main_menu");
-    }
-
-    /// <summary>Loads a scene and runs its first frame: as in the engine, no input reaches a scene
-    /// before its Start calls have run.</summary>
-    static void Load(string scene)
-    {
-        SceneManager.LoadScene(scene);
-        PlayerLoop.RunFrame();
+        Execute("load main_menu");
     }
 
     static void Quit()
@@ -46,7 +42,9 @@ public static class Program
     static string Format(float value) => value.ToString("0.###", CultureInfo.InvariantCulture);
 
     /// <summary>Runs one command line; blank lines and text from # on are skipped, and a line whose
-    /// numbers are missing or do not parse is reported and skipped.</summary>
+    /// numbers are missing or do not parse is reported and skipped. As in the engine, no input reaches a
+    /// scene before its Start calls: a scene that the line loads, by `load` or by a script, runs its
+    /// first frame before the next line.</summary>
     public static void Execute(string line)
     {
         string[] words = line.Split('#')[0].Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -59,6 +57,11 @@ public static class Program
         {
             Console.WriteLine("numbers missing or wrong: " + string.Join(" ", words));
         }
+        if (loaded)
+        {
+            loaded = false;
+            PlayerLoop.RunFrame();
+        }
     }
 
     static void Execute(string[] words)
@@ -68,7 +71,8 @@ public static class Program
         switch (words[0])
         {
             case "load":
-                Load(rest);
+                if (Scenes.InBuild(rest)) SceneManager.LoadScene(rest);
+                else Console.WriteLine("no scene " + rest);
                 break;
             case "wait":
                 PlayerLoop.Run(Number(rest));

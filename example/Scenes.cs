@@ -76,9 +76,11 @@ public static class Scenes
         Obj("Ad", 0f, 0f).AddComponent<ShowAd>();
         var prefabs = Inactive(Obj("Prefabs", 0f, 0f));
         if (scene == "main_menu") MainMenu(prefabs);
-        else if (Array.IndexOf(Missions, scene) >= 0) Mission(prefabs, Array.IndexOf(Missions, scene));
-        else Debug.Log("no scene " + scene);
+        else Mission(prefabs, Array.IndexOf(Missions, scene));
     }
+
+    /// <summary>The scenes in the build; the host loads no other.</summary>
+    public static bool InBuild(string scene) => scene == "main_menu" || Array.IndexOf(Missions, scene) >= 0;
 
     static GameObject Zombie(GameObject prefabs, bool mainmenu)
     {

@@ -36,7 +36,7 @@ public class MenuTests : GameTest
     [Fact]
     public void AnUnlockedMissionLoadsFromTheFirstCommand()
     {
-        Assert.Contains("HUD/PlayerTools/BuFence/number: 2x", Run("call Mission_000_tutorial LoadLevel", "wait 6", "toggle BuFence", "click -26 3", "show"));
+        Assert.Contains("HUD/PlayerTools/BuFence/number: 2x", Run("call Mission_000_tutorial LoadLevel", "toggle BuFence", "wait 6", "click -26 3", "show"));
     }
 
     [Fact]

@@ -60,7 +60,9 @@ public class MissionTests : GameTest
         string output = Run("wait 45", "show");
         Assert.Contains("GameOver/Title: GAME OVER", output);
         Assert.DoesNotContain("HUD/", output);
-        Assert.Contains("MainMenuObj: 1", Run("call Menu LoadLevel", "find MainMenuObj"));
+        output = Run("call Menu LoadLevel", "slider SoundVolume 5", "show", "find MainMenuObj");
+        Assert.Contains("AmbianceSound: volume 0.5", output);
+        Assert.Contains("MainMenuObj: 1", output);
     }
 
     [Fact]

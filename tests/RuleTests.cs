@@ -20,8 +20,8 @@ public class RuleTests : GameTest
     [Fact]
     public void MistypedCommandsAreReportedAndTheNextLineRuns()
     {
-        string output = Run("toggle Nothing", "slider Nothing 3", "wait x", "click 1", "find MainMenuObj");
-        Assert.Equal("not found: Nothing\nnot found: Nothing\nnumbers missing or wrong: wait x\nnumbers missing or wrong: click 1\nMainMenuObj: 1 at 0.00,0.00\n", output);
+        string output = Run("toggle Nothing", "slider Nothing 3", "wait x", "click 1", "load Nothing", "find MainMenuObj");
+        Assert.Equal("not found: Nothing\nnot found: Nothing\nnumbers missing or wrong: wait x\nnumbers missing or wrong: click 1\nno scene Nothing\nMainMenuObj: 1 at 0.00,0.00\n", output);
     }
 
     static void Win(int score)
