@@ -18,8 +18,8 @@ public class Button_pause : MonoBehaviour {
 
         // Both sprite sets must exist under Resources, since Update and CheckTouch index element 0
         // and an empty result throws.
-        ButtonSpriteOff = Resources.LoadAll<Sprite>("buttons/button_landmine_off");
-        ButtonSpriteOn = Resources.LoadAll<Sprite>("buttons/button_landmine_on");
+        ButtonSpriteOff = Resources.LoadAll<Sprite>("buttons/button_pause_off");
+        ButtonSpriteOn = Resources.LoadAll<Sprite>("buttons/button_pause_on");
     }
 
     // Update is called once per frame

@@ -22,7 +22,8 @@ public class Gat_Bullet : MonoBehaviour {
 
 		GameRestarting = GameObject.Find ("MainGameObj").GetComponent<Misc_MainGameText> ().isGameBeingRestarted ();
 		if (GameRestarting) {
-			Destroy (this.gameObject);
+			DestroyBullet ();
+			return;
 		}
 
 		if (this.gameObject.activeSelf) {

@@ -38,6 +38,11 @@ public class Gat_RangeArea : MonoBehaviour {
 			targetInZone = true; }
 	}
 
+	void OnTriggerExit2D (Collider2D coll){
+		if (coll.tag == "Enemy") {
+			targetInZone = false; }
+	}
+
 	public bool TargetInRange(){
 		return targetInZone;
 	}

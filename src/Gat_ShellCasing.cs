@@ -24,8 +24,8 @@ public class Gat_ShellCasing : MonoBehaviour {
 		if(coll.gameObject.tag == "Shellcasings"){
 			Vector2 vel = this.gameObject.GetComponent<Rigidbody2D>().velocity;
 			// Only near-still casings are removed, so flying casings keep bouncing off each other.
-			if(vel.x < 0.1f){
-				if(this.gameObject.GetComponent<Rigidbody2D>().velocity.y < 0.1f){
+			if(Mathf.Abs(vel.x) < 0.1f){
+				if(Mathf.Abs(this.gameObject.GetComponent<Rigidbody2D>().velocity.y) < 0.1f){
 					Physics2D.IgnoreCollision(this.gameObject.GetComponent<PolygonCollider2D>(), coll.collider);
 					Destroy (this.gameObject, 0.4f);
 				}}}}}

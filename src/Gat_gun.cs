@@ -77,9 +77,9 @@ public class Gat_gun : MonoBehaviour {
 					int number_of_grave = GameObject.Find ("Score").GetComponent<Misc_Score> ().number_of_dead_zombies;
 					// The rise starts once entries reach the threshold minus dead zombies.
 					// Example: threshold 5 with 2 dead rises after 3 entries.
-					if (RangeArea.GetComponent<Gat_RangeArea> ().number_of_enemies_past >= start_after_nr_zombies - number_of_grave) {
-						// Re-invoked every frame while waiting; StartAnimation cancels the rest
-						// once it runs.
+					if (this.GetComponent<Animator> ().GetBool ("rising_anim_start") != true && RangeArea.GetComponent<Gat_RangeArea> ().number_of_enemies_past >= start_after_nr_zombies - number_of_grave) {
+						// Re-invoked every frame until the rise starts; StartAnimation cancels the
+						// rest once it runs.
 						Invoke ("StartAnimation", 2.0f);
 					}
 				} else {

@@ -60,8 +60,8 @@ public class Human_Gib : MonoBehaviour {
 		Vector2 vel = gameObject.GetComponent<Rigidbody2D>().velocity;
 		// Only at rest does the gib fade: 0.005 alpha per contact step, so about 200 steps from
 		// full to gone.
-		if(vel.x < 0.1f){
-			if(gameObject.GetComponent<Rigidbody2D>().velocity.y < 0.1f){
+		if(Mathf.Abs(vel.x) < 0.1f){
+			if(Mathf.Abs(gameObject.GetComponent<Rigidbody2D>().velocity.y) < 0.1f){
 				float alpha = gameObject.GetComponent<SpriteRenderer>().color.a;
 				if(alpha > 0){
 					gameObject.GetComponent<SpriteRenderer>().color = new Color(gameObject.GetComponent<SpriteRenderer>().color.r, gameObject.GetComponent<SpriteRenderer>().color.g, gameObject.GetComponent<SpriteRenderer>().color.b, alpha-0.005f);

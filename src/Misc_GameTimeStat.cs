@@ -71,9 +71,10 @@ public class Misc_GameTimeStat : MonoBehaviour {
 
         if (PlayerPrefs.HasKey(temp_hours_string)) {
             if (check) {
-                // Compares the whole times, so 00:01:30 is faster than 00:02:10.
+                // Compares the whole times, so 00:01:30 is faster than 00:02:10; the -1 of a reset
+                // and the 0 the menu seeds mean no time yet.
                 float stored_time = PlayerPrefs.GetFloat(temp_hours_string) * 3600 + PlayerPrefs.GetFloat(temp_minutes_string) * 60 + PlayerPrefs.GetFloat(temp_seconds_string);
-                if (stored_time >= temp_hour * 3600 + temp_minutes * 60 + temp_seconds) {
+                if (stored_time <= 0 || stored_time >= temp_hour * 3600 + temp_minutes * 60 + temp_seconds) {
                     PlayerPrefs.SetFloat(temp_hours_string, temp_hour);
                     PlayerPrefs.SetFloat(temp_minutes_string, temp_minutes);
                     PlayerPrefs.SetFloat(temp_seconds_string, temp_seconds);

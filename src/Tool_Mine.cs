@@ -116,6 +116,7 @@ public class Tool_Mine : MonoBehaviour {
                     else if (collider_affected.tag == "Jumppad")
                     {
                         Destroy(collider_affected.gameObject);
+                        GameObject.Find("BuJumppad").GetComponent<Button_SpawnTool>().number_of_spawned_items--;
                     }
 
                     else if (collider_affected.tag == "Mines")
@@ -128,6 +129,7 @@ public class Tool_Mine : MonoBehaviour {
                             if (collider_affected.gameObject != gameObject)
                             {
                                 Destroy(collider_affected.gameObject);
+                                GameObject.Find("BuMine").GetComponent<Button_SpawnTool>().number_of_spawned_items--;
                             }
                         }
                         

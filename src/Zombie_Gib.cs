@@ -75,8 +75,8 @@ public class Zombie_Gib : MonoBehaviour {
     void OnCollisionStay2D(Collision2D coll) {
 
         //if both velocities of the gib are low
-        if (gameObject.GetComponent<Rigidbody2D>().velocity.x < 0.1){
-            if (gameObject.GetComponent<Rigidbody2D>().velocity.y < 0.1){
+        if (Mathf.Abs(gameObject.GetComponent<Rigidbody2D>().velocity.x) < 0.1){
+            if (Mathf.Abs(gameObject.GetComponent<Rigidbody2D>().velocity.y) < 0.1){
 
                 // The fade steps once per physics contact frame: from alpha 1 at 0.005 per step,
                 // about 200 steps until it is destroyed.

@@ -96,10 +96,11 @@ public class MissionTests : GameTest
     [Fact]
     public void AMineKillsZombiesHidesObstaclesDestroysPadsAndMinesAndFreesItsSlot()
     {
-        Run("load Mission_001_graveyard_trouble", "wait 1.1", "toggle BuMine", "click -13.5 3", "toggle BuJumppad", "click -14.5 3", "toggle Button_mine", "click -15.5 3");
+        Run("load Mission_001_graveyard_trouble", "wait 1.1", "toggle BuMine", "click -13.5 3", "toggle BuJumppad", "click -14.5 3", "toggle BuMine", "click -15.5 3");
         string output = Run("wait 6", "show", "find Mine(Clone)", "find Jumppad(Clone)");
         Assert.Contains("HUD/ZombieDeadText: 1", output);
         Assert.Contains("HUD/PlayerTools/BuMine/number: 3x", output);
+        Assert.Contains("HUD/PlayerTools/BuJumppad/number: 3x", output);
         Assert.Contains("Mine(Clone): 0", output);
         Assert.Contains("Jumppad(Clone): 0", output);
         Assert.False(Get<SpriteRenderer>("Inv_fence 1").enabled);
@@ -215,12 +216,12 @@ public class MissionTests : GameTest
         Assert.Equal(x, All<Zombie>().Select(z => z.transform.position.x));
         Assert.Equal(paused, Run("show"));
         Run("click -17 25");
-        Assert.Equal("button_landmine_on", Get<SpriteRenderer>("Pause").sprite.name);
+        Assert.Equal("button_pause_on", Get<SpriteRenderer>("Pause").sprite.name);
         Run("click -14 25", "wait 2");
         Assert.NotEqual(paused, Run("show"));
         Assert.Equal(3, All<Zombie>().Length);
         Run("click -17 25");
-        Assert.Equal("button_landmine_off", Get<SpriteRenderer>("Pause").sprite.name);
+        Assert.Equal("button_pause_off", Get<SpriteRenderer>("Pause").sprite.name);
     }
 
     [Fact]

@@ -36,6 +36,7 @@ public class RuleTests : GameTest
     [InlineData(5, 1f, 1f, 5, false)]
     [InlineData(5, 0f, 2f, 5, true)]
     [InlineData(4, 0f, 1f, 5, true)]
+    [InlineData(5, 0f, 0f, 5, false)]
     public void TheBestScoreAndItsTimeAreKept(int score, float storedMinute, float storedSeconds, int keptScore, bool storedTimeKept)
     {
         Run("load Mission_001_graveyard_trouble", "wait 5.1");
@@ -74,6 +75,25 @@ public class RuleTests : GameTest
         Assert.Equal(persistent, All<Tool_Mine>().Contains(mine));
         Assert.False(mine.explosion.GetComponent<Animator>().GetBool("Exploding"));
         Assert.Contains("HUD/PlayerTools/BuMine/number: " + (persistent ? 2 : 3) + "x", output);
+    }
+
+    [Fact]
+    public void TheGunForgetsAZombieThatLeftItsRangeAndTheBulletsThatARestartEnds()
+    {
+        Run("load Mission_001_graveyard_trouble", "wait 3.1");
+        Zombie zombie = All<Zombie>().Single();
+        Gat_RangeArea range = Get<Gat_RangeArea>("RangeArea");
+        zombie.transform.position = new Vector3(22f, 1f, 0f);
+        Run("wait 0.1");
+        Assert.True(range.TargetInRange());
+        zombie.transform.position = new Vector3(-20f, 1f, 0f);
+        Run("wait 0.1");
+        Assert.False(range.TargetInRange());
+        Gat_gun gun = Get<Gat_gun>("Gatling_gun");
+        Object.Instantiate(gun.Bullet, gun.Bullet.transform.position, Quaternion.identity).SetActive(true);
+        gun.bullets_alive++;
+        Run("call MainGameObj RestartGame", "wait 0.1");
+        Assert.Equal(0, gun.bullets_alive);
     }
 
     [Fact]

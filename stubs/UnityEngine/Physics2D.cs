@@ -172,6 +172,13 @@ namespace UnityEngine
 
             HashSet<(Collider2D, Collider2D)> before = contacts;
             contacts = touching;
+            // Contacts that ended, also by a collider gone or switched off, are told first.
+            foreach (var (c, o) in before.Where(p => !touching.Contains(p)).ToList())
+            {
+                string message = (c.isTrigger || o.isTrigger ? "OnTrigger" : "OnCollision") + "Exit2D";
+                Deliver(c, o, message, c.isTrigger || o.isTrigger);
+                Deliver(o, c, message, c.isTrigger || o.isTrigger);
+            }
             foreach (var (c, o) in touching.OrderBy(p => before.Contains(p)).ToList())
             {
                 bool trigger = c.isTrigger || o.isTrigger;
