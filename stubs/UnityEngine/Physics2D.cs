@@ -175,9 +175,10 @@ namespace UnityEngine
             // Contacts that ended, also by a collider gone or switched off, are told first.
             foreach (var (c, o) in before.Where(p => !touching.Contains(p)).ToList())
             {
-                string message = (c.isTrigger || o.isTrigger ? "OnTrigger" : "OnCollision") + "Exit2D";
-                Deliver(c, o, message, c.isTrigger || o.isTrigger);
-                Deliver(o, c, message, c.isTrigger || o.isTrigger);
+                bool trigger = c.isTrigger || o.isTrigger;
+                string message = (trigger ? "OnTrigger" : "OnCollision") + "Exit2D";
+                Deliver(c, o, message, trigger);
+                Deliver(o, c, message, trigger);
             }
             foreach (var (c, o) in touching.OrderBy(p => before.Contains(p)).ToList())
             {
