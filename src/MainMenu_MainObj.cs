@@ -32,13 +32,13 @@ public class MainMenu_MainObj : MonoBehaviour {
         string volume_prefs_name = "game_volume";
         if (PlayerPrefs.HasKey(volume_prefs_name)) {
             // Volumes are stored as integers 0 to 10 and divided by 10, so a saved 7 becomes 0.7.
-            MainAudio.GetComponent<AudioSource>().volume = (float)PlayerPrefs.GetInt(volume_prefs_name) / 10f;
-            AmbianceAudio.GetComponent<AudioSource>().volume = (float)PlayerPrefs.GetInt(volume_prefs_name) / 10f;
+            MainAudio.GetComponent<AudioSource>().volume = PlayerPrefs.GetInt(volume_prefs_name) / 10f;
+            AmbianceAudio.GetComponent<AudioSource>().volume = PlayerPrefs.GetInt(volume_prefs_name) / 10f;
         }
 
         string music_volume_prefs_name = "game_music_volume";
         if (PlayerPrefs.HasKey(music_volume_prefs_name)) {
-            MusicAudio.GetComponent<AudioSource>().volume = (float)PlayerPrefs.GetInt(music_volume_prefs_name) / 10f;
+            MusicAudio.GetComponent<AudioSource>().volume = PlayerPrefs.GetInt(music_volume_prefs_name) / 10f;
         }
 
         //unlock the maps we want to unlock

@@ -33,13 +33,13 @@ public class Misc_MainGameText : MonoBehaviour {
         GameObject MusicAudio = GameObject.Find("MusicEmitter");
         string volume_prefs_name = "game_volume";
         if (PlayerPrefs.HasKey(volume_prefs_name)) {
-            MainAudio.GetComponent<AudioSource>().volume = (float)PlayerPrefs.GetInt(volume_prefs_name) / 10f;
-            AmbianceAudio.GetComponent<AudioSource>().volume = (float)PlayerPrefs.GetInt(volume_prefs_name) / 10f;
+            MainAudio.GetComponent<AudioSource>().volume = PlayerPrefs.GetInt(volume_prefs_name) / 10f;
+            AmbianceAudio.GetComponent<AudioSource>().volume = PlayerPrefs.GetInt(volume_prefs_name) / 10f;
         }
 
         string music_volume_prefs_name = "game_music_volume";
         if (PlayerPrefs.HasKey(music_volume_prefs_name)) {
-            MusicAudio.GetComponent<AudioSource>().volume = (float)PlayerPrefs.GetInt(music_volume_prefs_name) / 10f;
+            MusicAudio.GetComponent<AudioSource>().volume = PlayerPrefs.GetInt(music_volume_prefs_name) / 10f;
         }
 
         ZombieSpawner = GameObject.Find("Spawner");

@@ -57,7 +57,7 @@ public class Tool_Mine : MonoBehaviour {
             // floor instead of resting on zombies or tools.
             if (coll.gameObject.tag != "ground")
             {
-                Physics2D.IgnoreCollision((Collider2D)gameObject.GetComponent<BoxCollider2D>(), (Collider2D)coll.collider);
+                Physics2D.IgnoreCollision(gameObject.GetComponent<BoxCollider2D>(), coll.collider);
             }
         }
 

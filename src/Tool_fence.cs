@@ -45,7 +45,7 @@ public class Tool_fence : MonoBehaviour {
             {
                 // The ignore stays for that zombie-fence pair, so a zombie that passed early keeps
                 // passing after the fence turns solid.
-                Physics2D.IgnoreCollision((Collider2D)gameObject.GetComponent<BoxCollider2D>(), (Collider2D)coll.collider);
+                Physics2D.IgnoreCollision(gameObject.GetComponent<BoxCollider2D>(), coll.collider);
             }
            
 
