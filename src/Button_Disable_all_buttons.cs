@@ -7,14 +7,14 @@ using UnityEngine;
 public class Button_Disable_all_buttons : MonoBehaviour {
 
     private Button_mine button_mine;
-    private Button_fence button_block;
+    private Button_fence button_fence;
     private Button_jumppad button_jumppad;
     private Button_forcefield button_forcefield;
 
     // Use this for initialization
     void Start () {
         button_mine = FindObjectOfType<Button_mine>();
-        button_block = FindObjectOfType<Button_fence>();
+        button_fence = FindObjectOfType<Button_fence>();
         button_jumppad = FindObjectOfType<Button_jumppad>();
         button_forcefield = FindObjectOfType<Button_forcefield>();
 	}
@@ -30,7 +30,7 @@ public class Button_Disable_all_buttons : MonoBehaviour {
     public void disable_all_buttons() {
         // Each button's button_active follows its Toggle.
         button_mine.GetComponent<UnityEngine.UI.Toggle>().isOn = false;
-        button_block.GetComponent<UnityEngine.UI.Toggle>().isOn = false;
+        button_fence.GetComponent<UnityEngine.UI.Toggle>().isOn = false;
         button_jumppad.GetComponent<UnityEngine.UI.Toggle>().isOn = false;
         button_forcefield.GetComponent<UnityEngine.UI.Toggle>().isOn = false;
     }
